@@ -20,8 +20,9 @@ class Program
             if (Directory.Exists(tempFolderPath))
             {
                 DirectoryInfo tempDirInfo = new DirectoryInfo(tempFolderPath);
+                EnumerationOptions listOptions = new EnumerationOptions { IgnoreInaccessible = true, AttributesToSkip = 0 };
 
-                foreach (FileInfo fileInfo in tempDirInfo.GetFiles())
+                foreach (FileInfo fileInfo in tempDirInfo.GetFiles("*", listOptions))
                 {
                     long fileSize = fileInfo.Length;
                     try
@@ -40,7 +41,7 @@ class Program
                     }
                 }
 
-                foreach (DirectoryInfo subDirInfo in tempDirInfo.GetDirectories())
+                foreach (DirectoryInfo subDirInfo in tempDirInfo.GetDirectories("*", listOptions))
                 {
                     try
                     {
